@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 
 using System.Media; // SoundPlayer
 
-using Skybound.Gecko;
 
 namespace NFmobile
 {

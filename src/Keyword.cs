@@ -233,10 +233,10 @@ namespace NFmobile
                         Match extrasMatch = Regex.Match(extras, @"Rating:\s(.*?)\sstars(.*?)class=""snippet-reviews"">\(([^\)]*)\)");
                         if (extrasMatch.Success)
                         {
-                            // Every non-digit, including the decimal point, is stripped before
-                            // parsing, so a rating shown as 3.8 is stored as 38. Android ratings
-                            // are therefore on a different scale from the iPhone values.
-                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9])", ""));
+                            // Everything but digits and the decimal point is stripped before
+                            // parsing, so a rating shown as 3.8 is stored as 3.8, on the same
+                            // scale as the iPhone values.
+                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9.])", ""));
                             app.ratingsCount = int.Parse(Regex.Replace(extrasMatch.Groups[3].Value.ToString(), "([^0-9])", ""));
                         }
                         else
@@ -275,7 +275,7 @@ namespace NFmobile
                         Match extrasMatch = Regex.Match(extras, @"Rating:\s(.*?)\sstars(.*?)class=snippet-reviews>\(([^\)]*)\)");
                         if (extrasMatch.Success) 
                         {
-                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9])", ""));
+                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9.])", ""));
                             app.ratingsCount = int.Parse(Regex.Replace(extrasMatch.Groups[3].Value.ToString(), "([^0-9])", ""));
                         }
                         else
