@@ -47,9 +47,9 @@ namespace NFmobile
             this.apps.Rows[i].Cells[1].Style.Alignment = DataGridViewContentAlignment.MiddleRight;
             this.apps.Rows[i].Cells[1].Style.Font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel);
             // Example: counts 100, 250 and 51 give 401 / 3 = 133.67, shown as 134. With no apps i
-            // is 0, and both averages show NaN.
-            this.apps.Rows[i].Cells[2].Value = Math.Round((double)((float)ratingsTotal / (float)i)).ToString();
-            this.apps.Rows[i].Cells[3].Value = (ratingTotal / i).ToString("F");
+            // is 0, and both averages show 0.
+            this.apps.Rows[i].Cells[2].Value = (i == 0 ? 0 : Math.Round((double)((float)ratingsTotal / (float)i))).ToString();
+            this.apps.Rows[i].Cells[3].Value = (i == 0 ? 0 : ratingTotal / i).ToString("F");
             // Logos load after the form is built, one per tick.
             loadImages.Start();
         }
@@ -86,11 +86,12 @@ namespace NFmobile
                 var r = (HttpWebRequest)WebRequest.Create(URL);
                 r.Method = "GET";
 
-                System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)r.GetResponse();
-                System.IO.Stream s = response.GetResponseStream();
-                Bitmap loBMP = new Bitmap(s);
-                response.Close();
-                return loBMP;
+                using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)r.GetResponse())
+                {
+                    System.IO.Stream s = response.GetResponseStream();
+                    Bitmap loBMP = new Bitmap(s);
+                    return loBMP;
+                }
             }
             catch
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.IO;
@@ -76,9 +77,9 @@ namespace NFmobile
         /// </summary>
         public void get_iPhone_competition(Object country)
         {
-            // Only spaces are replaced in the term; other characters go into the query unescaped.
-            // The country "*" means no country filter.
-            string API_URL = "http://itunes.apple.com/search?term="+this.keyword.Replace(" ", "+")+"&limit=500&media=software&entity=software&restrict=true";
+            // The term is escaped, with each space as a plus. The country "*" means no country
+            // filter.
+            string API_URL = "http://itunes.apple.com/search?term="+Uri.EscapeDataString(this.keyword).Replace("%20", "+")+"&limit=500&media=software&entity=software&restrict=true";
             if (country.ToString() != "*")
             {
                 API_URL = API_URL + "&country=" + country;
@@ -92,10 +93,8 @@ namespace NFmobile
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 if (response != null)
                 {
-                    using (StreamReader file = new StreamReader((Stream)response.GetResponseStream(), System.Text.Encoding.ASCII))
+                    using (StreamReader file = new StreamReader((Stream)response.GetResponseStream(), System.Text.Encoding.UTF8))
                     {
-                        // The body is decoded as ASCII, so non-ASCII characters in app names
-                        // become '?'.
                         string HTML = file.ReadToEnd().Replace("\n", "").Replace("\r", ""); //remove all linebreaks to make regex easier
 
                         //initialize regex
@@ -131,10 +130,9 @@ namespace NFmobile
                                     Match extrasMatch = Regex.Match(extras, "averageUserRating\":([^,]*),\\s\"userRatingCount\":(\\d+)");
                                     if (extrasMatch.Success)
                                     {
-                                        // float.Parse uses the current culture, so on a machine
-                                        // whose decimal separator is a comma a value such as 4.5
-                                        // can parse wrongly or throw.
-                                        app.rating = float.Parse(extrasMatch.Groups[1].Value.ToString());
+                                        // The service writes a decimal point whatever this
+                                        // machine's culture.
+                                        app.rating = float.Parse(extrasMatch.Groups[1].Value.ToString(), CultureInfo.InvariantCulture);
                                         app.ratingsCount = int.Parse(extrasMatch.Groups[2].Value.ToString());
                                     }else{
                                         app.rating = 0;
@@ -157,10 +155,9 @@ namespace NFmobile
 
                                 // Averages cover only the matches actually read, at most ten, not
                                 // iPhone_competition. If resultCount was positive but the pattern
-                                // never matched, i stays 0 and the float divisions give NaN
-                                // instead of throwing.
-                                this.iPhone_avg_ratings_count = (int) Math.Round((float) totalCount / i);
-                                this.iPhone_avg_rating = (float) totalRating / i;
+                                // never matched, i stays 0 and both averages are 0.
+                                this.iPhone_avg_ratings_count = i == 0 ? 0 : (int) Math.Round((float) totalCount / i);
+                                this.iPhone_avg_rating = i == 0 ? 0 : (float) totalRating / i;
                             }
                             else
                             {
@@ -236,7 +233,7 @@ namespace NFmobile
                             // Everything but digits and the decimal point is stripped before
                             // parsing, so a rating shown as 3.8 is stored as 3.8, on the same
                             // scale as the iPhone values.
-                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9.])", ""));
+                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9.])", ""), CultureInfo.InvariantCulture);
                             app.ratingsCount = int.Parse(Regex.Replace(extrasMatch.Groups[3].Value.ToString(), "([^0-9])", ""));
                         }
                         else
@@ -275,7 +272,7 @@ namespace NFmobile
                         Match extrasMatch = Regex.Match(extras, @"Rating:\s(.*?)\sstars(.*?)class=snippet-reviews>\(([^\)]*)\)");
                         if (extrasMatch.Success) 
                         {
-                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9.])", ""));
+                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9.])", ""), CultureInfo.InvariantCulture);
                             app.ratingsCount = int.Parse(Regex.Replace(extrasMatch.Groups[3].Value.ToString(), "([^0-9])", ""));
                         }
                         else
@@ -298,10 +295,9 @@ namespace NFmobile
                     }
                 }
                 // i can be 0 here when the results count was found but neither list pattern
-                // matched; the float division then yields NaN rather than an exception, and the
-                // cast of NaN to int is unspecified.
-                this.Android_avg_ratings_count = (int) Math.Round((float) totalCount / i);
-                this.Android_avg_rating = (float) totalRating / i;
+                // matched; both averages are then 0.
+                this.Android_avg_ratings_count = i == 0 ? 0 : (int) Math.Round((float) totalCount / i);
+                this.Android_avg_rating = i == 0 ? 0 : (float) totalRating / i;
             }
             else //no results found
             {

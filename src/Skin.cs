@@ -29,7 +29,10 @@ namespace NFmobile
         /// </summary>
         public void paintBg(PaintEventArgs e)
         {
-            e.Graphics.FillRectangle(new Pen(colorBg).Brush, e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Right, e.ClipRectangle.Bottom);
+            using (SolidBrush brush = new SolidBrush(colorBg))
+            {
+                e.Graphics.FillRectangle(brush, e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Right, e.ClipRectangle.Bottom);
+            }
         }
 
 
@@ -43,25 +46,33 @@ namespace NFmobile
             // header
             Image headerBox = new Bitmap(width, 4);
             Graphics tile = Graphics.FromImage(headerBox);
-            tile.FillRectangle(new TextureBrush(Resources.cell_header, WrapMode.Tile), 0, 0, width, 4);
+            TextureBrush brush = new TextureBrush(Resources.cell_header, WrapMode.Tile);
+            tile.FillRectangle(brush, 0, 0, width, 4);
+            brush.Dispose();
             tile.Dispose();
 
             // footer
             Image footerBox = new Bitmap(width, 3);
             Graphics tile2 = Graphics.FromImage(footerBox);
-            tile2.FillRectangle(new TextureBrush(Resources.cell_footer, WrapMode.Tile), 0, 0, width, 3);
+            TextureBrush brush2 = new TextureBrush(Resources.cell_footer, WrapMode.Tile);
+            tile2.FillRectangle(brush2, 0, 0, width, 3);
+            brush2.Dispose();
             tile2.Dispose();
 
             // right edge
             Image rightWallBox = new Bitmap(4, height);
             Graphics tile3 = Graphics.FromImage(rightWallBox);
-            tile3.FillRectangle(new TextureBrush(Resources.cell_border_right, WrapMode.Tile), 0, 0, 4, height);
+            TextureBrush brush3 = new TextureBrush(Resources.cell_border_right, WrapMode.Tile);
+            tile3.FillRectangle(brush3, 0, 0, 4, height);
+            brush3.Dispose();
             tile3.Dispose();
 
             // left edge
             Image leftWallBox = new Bitmap(4, height);
             Graphics tile4 = Graphics.FromImage(leftWallBox);
-            tile4.FillRectangle(new TextureBrush(Resources.border_left, WrapMode.Tile), 0, 0, 4, height);
+            TextureBrush brush4 = new TextureBrush(Resources.border_left, WrapMode.Tile);
+            tile4.FillRectangle(brush4, 0, 0, 4, height);
+            brush4.Dispose();
             tile4.Dispose();
 
             // Draw top bar
@@ -88,6 +99,10 @@ namespace NFmobile
             // Draw bottom right corner
             e.Graphics.DrawImage(Resources.corner_bottom_right, width - 4, height - 4);
 
+            headerBox.Dispose();
+            footerBox.Dispose();
+            rightWallBox.Dispose();
+            leftWallBox.Dispose();
         }
 
         /// <summary>
@@ -101,19 +116,25 @@ namespace NFmobile
             // header
             Image headerBox = new Bitmap(bounds.Width, 4);
             Graphics tile = Graphics.FromImage(headerBox);
-            tile.FillRectangle(new TextureBrush(Resources.cell_header, WrapMode.Tile), 0, 0, e.CellBounds.Width, 4);
+            TextureBrush brush = new TextureBrush(Resources.cell_header, WrapMode.Tile);
+            tile.FillRectangle(brush, 0, 0, e.CellBounds.Width, 4);
+            brush.Dispose();
             tile.Dispose();
 
             // right edge
             Image rightWallBox = new Bitmap(4, e.CellBounds.Height);
             Graphics tile3 = Graphics.FromImage(rightWallBox);
-            tile3.FillRectangle(new TextureBrush(Resources.cell_border_right, WrapMode.Tile), 0, 0, 4, e.CellBounds.Height);
+            TextureBrush brush3 = new TextureBrush(Resources.cell_border_right, WrapMode.Tile);
+            tile3.FillRectangle(brush3, 0, 0, 4, e.CellBounds.Height);
+            brush3.Dispose();
             tile3.Dispose();
 
             // left edge
             Image leftWallBox = new Bitmap(4, e.CellBounds.Height);
             Graphics tile4 = Graphics.FromImage(leftWallBox);
-            tile4.FillRectangle(new TextureBrush(Resources.border_left, WrapMode.Tile), 0, 0, 4, e.CellBounds.Height);
+            TextureBrush brush4 = new TextureBrush(Resources.border_left, WrapMode.Tile);
+            tile4.FillRectangle(brush4, 0, 0, 4, e.CellBounds.Height);
+            brush4.Dispose();
             tile4.Dispose();
 
             // Draw header background
@@ -124,7 +145,10 @@ namespace NFmobile
             else // different color if column is sorted
             {
                 // A pale green tint marks the column the grid is sorted by.
-                e.Graphics.FillRectangle(new Pen(Color.FromArgb(240, 248, 240)).Brush, e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width, e.CellBounds.Height);
+                using (SolidBrush sortedBrush = new SolidBrush(Color.FromArgb(240, 248, 240)))
+                {
+                    e.Graphics.FillRectangle(sortedBrush, e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width, e.CellBounds.Height);
+                }
             }
 
             // Draw top bar
@@ -133,7 +157,10 @@ namespace NFmobile
             // When the grid has no rows, this grey line closes off the bottom of the header.
             if (!hasRows)
             {
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(192, 192, 192)), e.CellBounds.X, e.CellBounds.Y + e.CellBounds.Height - 1, e.CellBounds.X + e.CellBounds.Width, e.CellBounds.Y + e.CellBounds.Height - 1);
+                using (Pen line = new Pen(Color.FromArgb(192, 192, 192)))
+                {
+                    e.Graphics.DrawLine(line, e.CellBounds.X, e.CellBounds.Y + e.CellBounds.Height - 1, e.CellBounds.X + e.CellBounds.Width, e.CellBounds.Y + e.CellBounds.Height - 1);
+                }
             }
 
             // Column index 0 is taken as the leftmost column when deciding where the left edge
@@ -153,6 +180,10 @@ namespace NFmobile
                 e.Graphics.DrawImageUnscaled(rightWallBox, e.CellBounds.X + e.CellBounds.Width - 4, e.CellBounds.Y);
                 e.Graphics.DrawImageUnscaled(Resources.corner_top_right, e.CellBounds.X + e.CellBounds.Width - 4, e.CellBounds.Y, 4, 4);
             }
+
+            headerBox.Dispose();
+            rightWallBox.Dispose();
+            leftWallBox.Dispose();
 
             e.PaintContent(e.CellBounds);
             // Marking the event handled suppresses the grid's default header painting, which would
@@ -174,25 +205,33 @@ namespace NFmobile
             // header
             Image headerBox = new Bitmap(e.CellBounds.Width, 4);
             Graphics tile = Graphics.FromImage(headerBox);
-            tile.FillRectangle(new TextureBrush(Resources.cell_header, WrapMode.Tile), 0, 0, e.CellBounds.Width, 4);
+            TextureBrush brush = new TextureBrush(Resources.cell_header, WrapMode.Tile);
+            tile.FillRectangle(brush, 0, 0, e.CellBounds.Width, 4);
+            brush.Dispose();
             tile.Dispose();
 
             // footer
             Image footerBox = new Bitmap(e.CellBounds.Width, 3);
             Graphics tile2 = Graphics.FromImage(footerBox);
-            tile2.FillRectangle(new TextureBrush(Resources.cell_footer, WrapMode.Tile), 0, 0, e.CellBounds.Width, 3);
+            TextureBrush brush2 = new TextureBrush(Resources.cell_footer, WrapMode.Tile);
+            tile2.FillRectangle(brush2, 0, 0, e.CellBounds.Width, 3);
+            brush2.Dispose();
             tile2.Dispose();
 
             // right edge
             Image rightWallBox = new Bitmap(4, e.CellBounds.Height);
             Graphics tile3 = Graphics.FromImage(rightWallBox);
-            tile3.FillRectangle(new TextureBrush(Resources.cell_border_right, WrapMode.Tile), 0, 0, 4, e.CellBounds.Height);
+            TextureBrush brush3 = new TextureBrush(Resources.cell_border_right, WrapMode.Tile);
+            tile3.FillRectangle(brush3, 0, 0, 4, e.CellBounds.Height);
+            brush3.Dispose();
             tile3.Dispose();
 
             // left edge
             Image leftWallBox = new Bitmap(4, e.CellBounds.Height);
             Graphics tile4 = Graphics.FromImage(leftWallBox);
-            tile4.FillRectangle(new TextureBrush(Resources.border_left, WrapMode.Tile), 0, 0, 4, e.CellBounds.Height);
+            TextureBrush brush4 = new TextureBrush(Resources.border_left, WrapMode.Tile);
+            tile4.FillRectangle(brush4, 0, 0, 4, e.CellBounds.Height);
+            brush4.Dispose();
             tile4.Dispose();
 
             // Draw top bar
@@ -211,7 +250,10 @@ namespace NFmobile
             }
 
             // Draw top internal border
-            e.Graphics.DrawLine(new Pen(Color.FromArgb(192, 192, 192)), e.CellBounds.X + 2, e.CellBounds.Y, e.CellBounds.X + e.CellBounds.Width - 2, e.CellBounds.Y);
+            using (Pen line = new Pen(Color.FromArgb(192, 192, 192)))
+            {
+                e.Graphics.DrawLine(line, e.CellBounds.X + 2, e.CellBounds.Y, e.CellBounds.X + e.CellBounds.Width - 2, e.CellBounds.Y);
+            }
 
             // The footer strip and bottom corners belong only to the last row, which closes the
             // frame.
@@ -232,6 +274,11 @@ namespace NFmobile
                     e.Graphics.DrawImage(Resources.corner_bottom_right, e.CellBounds.X + e.CellBounds.Width - 4, e.CellBounds.Y + e.CellBounds.Height - 4);
                 }
             }
+
+            headerBox.Dispose();
+            footerBox.Dispose();
+            rightWallBox.Dispose();
+            leftWallBox.Dispose();
 
             if (isDifficulty) // Draw dots if difficulty column
             {

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 using Xunit;
 
 namespace NFmobile.Tests
@@ -31,13 +33,36 @@ namespace NFmobile.Tests
             Assert.Equal(8.0 / 3, k.Android_avg_rating, 3);
         }
 
-        [Fact]
-        public void PageWithoutResultsCountGivesZero()
+        [Theory]
+        [InlineData(lowercasePage)]
+        [InlineData(uppercasePage)]
+        public void RatingsReadTheSameUnderACommaDecimalCulture(string page)
+        {
+            CultureInfo before = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Keyword k = new Keyword("photo", -1);
+                k.get_Android_competition(page);
+
+                Assert.Equal(new[] { 4.2f, 3.8f, 0f }, k.androidApps.ConvertAll(app => app.rating));
+                Assert.Equal(8.0 / 3, k.Android_avg_rating, 3);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = before;
+            }
+        }
+
+        [Theory]
+        [InlineData("<p>No apps found.</p>", 0)]
+        [InlineData("<div> 5 results</div><p>The list did not load.</p>", 5)]
+        public void PageWithoutListedAppsGivesZeroAverages(string page, int competition)
         {
             Keyword k = new Keyword("photo", -1);
-            k.get_Android_competition("<p>No apps found.</p>");
+            k.get_Android_competition(page);
 
-            Assert.Equal(0, k.Android_competition);
+            Assert.Equal(competition, k.Android_competition);
             Assert.Equal(0, k.Android_avg_ratings_count);
             Assert.Equal(0, k.Android_avg_rating);
             Assert.Empty(k.androidApps);

@@ -37,5 +37,17 @@ namespace NFmobile.Tests
                 }
             }
         }
+
+        [Fact]
+        public void NoAppsShowZeroAverages()
+        {
+            using (AppList form = new AppList(new Keyword("qwerty", -1), true))
+            {
+                DataGridView grid = (DataGridView)form.Controls[0];
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("0", grid.Rows[0].Cells[2].Value);
+                Assert.Equal(0f.ToString("F"), grid.Rows[0].Cells[3].Value);
+            }
+        }
     }
 }

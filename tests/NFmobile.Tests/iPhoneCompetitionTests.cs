@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -34,7 +35,7 @@ namespace NFmobile.Tests
             Task<string> served = Task.Run(() =>
             {
                 HttpListenerContext context = listener.GetContext();
-                byte[] bytes = Encoding.ASCII.GetBytes(body);
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();
                 return context.Request.RawUrl;
@@ -83,6 +84,26 @@ namespace NFmobile.Tests
         }
 
         [Fact]
+        public void NamesAndRatingsReadAsSentUnderACommaDecimalCulture()
+        {
+            CultureInfo before = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Keyword k = new Keyword("photo", -1);
+                lookUp(k, "*", results(1, "{\"artworkUrl60\":\"http://img/0.png\", \"trackName\":\"Café Photo\", \"averageUserRating\":4.5, \"userRatingCount\":7}"));
+
+                Assert.Equal("Café Photo", k.iPhoneApps[0].name);
+                Assert.Equal(4.5f, k.iPhoneApps[0].rating);
+                Assert.Equal(4.5f, k.iPhone_avg_rating);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = before;
+            }
+        }
+
+        [Fact]
         public void CountryOtherThanStarReachesTheRequest()
         {
             Keyword k = new Keyword("photo", -1);
@@ -91,14 +112,16 @@ namespace NFmobile.Tests
             Assert.EndsWith("&country=gb", asked);
         }
 
-        [Fact]
-        public void NoResultsGiveZeroAverages()
+        [Theory]
+        [InlineData(0, "")]
+        [InlineData(1, "{\"kind\":\"software\", \"trackName\":\"No Artwork\"}")]
+        public void NoAppsReadGiveZeroAverages(int count, string objects)
         {
             Keyword k = new Keyword("qwerty", -1);
-            lookUp(k, "*", results(0, ""));
+            lookUp(k, "*", results(count, objects));
 
             Assert.True(k.iPhoneDone);
-            Assert.Equal(0, k.iPhone_competition);
+            Assert.Equal(count, k.iPhone_competition);
             Assert.Equal(0, k.iPhone_avg_ratings_count);
             Assert.Equal(0, k.iPhone_avg_rating);
             Assert.Empty(k.iPhoneApps);
