@@ -27,7 +27,7 @@ namespace NFmobile
             image = "";
             description = "";
             this.ratingsCount = 0;
-            this.rating = 0L;
+            this.rating = 0;
         }
     }
 }

@@ -48,7 +48,7 @@ namespace NFmobile
             this.apps.Rows[i].Cells[1].Style.Font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel);
             // Example: counts 100, 250 and 51 give 401 / 3 = 133.67, shown as 134. With no apps i
             // is 0, and both averages show 0.
-            this.apps.Rows[i].Cells[2].Value = (i == 0 ? 0 : Math.Round((double)((float)ratingsTotal / (float)i))).ToString();
+            this.apps.Rows[i].Cells[2].Value = (i == 0 ? 0 : Math.Round((float)ratingsTotal / i)).ToString();
             this.apps.Rows[i].Cells[3].Value = (i == 0 ? 0 : ratingTotal / i).ToString("F");
             // Logos load after the form is built, one per tick.
             loadImages.Start();
@@ -88,9 +88,7 @@ namespace NFmobile
 
                 using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)r.GetResponse())
                 {
-                    System.IO.Stream s = response.GetResponseStream();
-                    Bitmap loBMP = new Bitmap(s);
-                    return loBMP;
+                    return new Bitmap(response.GetResponseStream());
                 }
             }
             catch

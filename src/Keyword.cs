@@ -93,7 +93,7 @@ namespace NFmobile
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 if (response != null)
                 {
-                    using (StreamReader file = new StreamReader((Stream)response.GetResponseStream(), System.Text.Encoding.UTF8))
+                    using (StreamReader file = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8))
                     {
                         string HTML = file.ReadToEnd().Replace("\n", "").Replace("\r", ""); //remove all linebreaks to make regex easier
 
@@ -103,7 +103,7 @@ namespace NFmobile
                         {
                             // A resultCount that is not a plain integer makes int.Parse throw
                             // FormatException, which the WebException handler does not catch.
-                            this.iPhone_competition = int.Parse(ITunesResultCount.Groups[1].Value.ToString());
+                            this.iPhone_competition = int.Parse(ITunesResultCount.Groups[1].Value);
 
                             if (this.iPhone_competition > 0)
                             {
@@ -119,8 +119,8 @@ namespace NFmobile
                                 while (iPhone.Success)
                                 {
                                     App app = new App();
-                                    app.image = iPhone.Groups[1].Value.ToString();
-                                    app.name = iPhone.Groups[3].Value.ToString();
+                                    app.image = iPhone.Groups[1].Value;
+                                    app.name = iPhone.Groups[3].Value;
                                     string extras = iPhone.Groups[4].ToString();
 
                                     // The pattern expects averageUserRating to be followed by
@@ -132,8 +132,8 @@ namespace NFmobile
                                     {
                                         // The service writes a decimal point whatever this
                                         // machine's culture.
-                                        app.rating = float.Parse(extrasMatch.Groups[1].Value.ToString(), CultureInfo.InvariantCulture);
-                                        app.ratingsCount = int.Parse(extrasMatch.Groups[2].Value.ToString());
+                                        app.rating = float.Parse(extrasMatch.Groups[1].Value, CultureInfo.InvariantCulture);
+                                        app.ratingsCount = int.Parse(extrasMatch.Groups[2].Value);
                                     }else{
                                         app.rating = 0;
                                         app.ratingsCount = 0;
@@ -157,7 +157,7 @@ namespace NFmobile
                                 // iPhone_competition. If resultCount was positive but the pattern
                                 // never matched, i stays 0 and both averages are 0.
                                 this.iPhone_avg_ratings_count = i == 0 ? 0 : (int) Math.Round((float) totalCount / i);
-                                this.iPhone_avg_rating = i == 0 ? 0 : (float) totalRating / i;
+                                this.iPhone_avg_rating = i == 0 ? 0 : totalRating / i;
                             }
                             else
                             {
@@ -210,7 +210,7 @@ namespace NFmobile
                 String androidRegexNormal = @"li(.*?)img src=""([^""]*)""(.*?)class=""title(.*?)>(.*?)</a>(.*?)/li";
                 String androidRegexCapitals = @"LI(.*?)IMG(.*?)src=""([^""]*)""(.*?)class=title(.*?)>(.*?)</A>(.*?)/LI";
 
-                this.Android_competition = int.Parse(androidResultCount.Groups[1].Value.ToString());
+                this.Android_competition = int.Parse(androidResultCount.Groups[1].Value);
 
                 Match regex_android = Regex.Match(HTML, androidRegexNormal);
 
@@ -222,8 +222,8 @@ namespace NFmobile
                     while(regex_android.Success)
                     {
                         App app = new App();
-                        app.image = regex_android.Groups[2].Value.ToString();
-                        app.name = regex_android.Groups[5].Value.ToString();
+                        app.image = regex_android.Groups[2].Value;
+                        app.name = regex_android.Groups[5].Value;
                         string extras = regex_android.Groups[6].ToString();
 
                         //Rating: 3.8 stars\" class=\"snippet-reviews\">(68)
@@ -233,8 +233,8 @@ namespace NFmobile
                             // Everything but digits and the decimal point is stripped before
                             // parsing, so a rating shown as 3.8 is stored as 3.8, on the same
                             // scale as the iPhone values.
-                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9.])", ""), CultureInfo.InvariantCulture);
-                            app.ratingsCount = int.Parse(Regex.Replace(extrasMatch.Groups[3].Value.ToString(), "([^0-9])", ""));
+                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value, "([^0-9.])", ""), CultureInfo.InvariantCulture);
+                            app.ratingsCount = int.Parse(Regex.Replace(extrasMatch.Groups[3].Value, "([^0-9])", ""));
                         }
                         else
                         {
@@ -265,15 +265,15 @@ namespace NFmobile
                     while(regex_android.Success)
                     {
                         App app = new App();
-                        app.image = regex_android.Groups[3].Value.ToString();
-                        app.name = regex_android.Groups[6].Value.ToString();
+                        app.image = regex_android.Groups[3].Value;
+                        app.name = regex_android.Groups[6].Value;
                         string extras = regex_android.Groups[7].ToString();
                         //Rating: 3.8 stars\" class=\"snippet-reviews\">(68)
                         Match extrasMatch = Regex.Match(extras, @"Rating:\s(.*?)\sstars(.*?)class=snippet-reviews>\(([^\)]*)\)");
                         if (extrasMatch.Success) 
                         {
-                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value.ToString(), "([^0-9.])", ""), CultureInfo.InvariantCulture);
-                            app.ratingsCount = int.Parse(Regex.Replace(extrasMatch.Groups[3].Value.ToString(), "([^0-9])", ""));
+                            app.rating = float.Parse(Regex.Replace(extrasMatch.Groups[1].Value, "([^0-9.])", ""), CultureInfo.InvariantCulture);
+                            app.ratingsCount = int.Parse(Regex.Replace(extrasMatch.Groups[3].Value, "([^0-9])", ""));
                         }
                         else
                         {
@@ -297,7 +297,7 @@ namespace NFmobile
                 // i can be 0 here when the results count was found but neither list pattern
                 // matched; both averages are then 0.
                 this.Android_avg_ratings_count = i == 0 ? 0 : (int) Math.Round((float) totalCount / i);
-                this.Android_avg_rating = i == 0 ? 0 : (float) totalRating / i;
+                this.Android_avg_rating = i == 0 ? 0 : totalRating / i;
             }
             else //no results found
             {
