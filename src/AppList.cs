@@ -10,7 +10,7 @@ namespace NFmobile
     {
         private Skin skin;
         private Keyword k;
-        private Bitmap b;
+        private Bitmap placeholder;
         private bool iPhone;
 
         public AppList(Keyword k, bool iPhone)
@@ -19,7 +19,7 @@ namespace NFmobile
             this.iPhone = iPhone;
             // 1x1 placeholder shared by every row. loadImages_Tick finds rows still waiting for a
             // logo by reference equality with it.
-            b = new Bitmap(1,1);
+            placeholder = new Bitmap(1,1);
             InitializeComponent();
             skin = new Skin(this);
             Text = "Top 10 " + (iPhone ? "iPhone" : "Android") + " applications for: " + k.keyword;
@@ -33,7 +33,7 @@ namespace NFmobile
             {
                 this.apps.Rows.Add();
                 this.apps.Rows[i].Height = 70;
-                this.apps.Rows[i].Cells[0].Value = b;
+                this.apps.Rows[i].Cells[0].Value = placeholder;
                 this.apps.Rows[i].Cells[1].Value = apps[i].name;
                 this.apps.Rows[i].Cells[2].Value = apps[i].ratingsCount;
                 this.apps.Rows[i].Cells[3].Value = apps[i].rating.ToString("F");
@@ -42,7 +42,7 @@ namespace NFmobile
             }
             this.apps.Rows.Add();
             this.apps.Rows[i].Height = 40;
-            this.apps.Rows[i].Cells[0].Value = b;
+            this.apps.Rows[i].Cells[0].Value = placeholder;
             this.apps.Rows[i].Cells[1].Value = "Averages:";
             this.apps.Rows[i].Cells[1].Style.Alignment = DataGridViewContentAlignment.MiddleRight;
             this.apps.Rows[i].Cells[1].Style.Font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel);
@@ -60,9 +60,9 @@ namespace NFmobile
             List<App> apps = (iPhone ? k.iPhoneApps : k.androidApps);
             foreach (DataGridViewRow row in this.apps.Rows)
             {
-                // The averages row also holds b, so the index check keeps it out. A failed
-                // download stores null, so that row is not retried.
-                if (row.Cells[0].Value == b && row.Index < apps.Count)
+                // The averages row also holds the placeholder, so the index check keeps it out. A
+                // failed download stores null, so that row is not retried.
+                if (row.Cells[0].Value == placeholder && row.Index < apps.Count)
                 {
                     stop = true;
                     row.Cells[0].Value = BitmapFromWeb(apps[row.Index].image);
